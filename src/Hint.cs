@@ -15,7 +15,7 @@ public class Hint : MonoBehaviour
     {
         yield return new WaitForSeconds(0.01f);
         FindObjectOfType<movementScript>().isStop = false;
-        FindObjectOfType<GameManager>().isBook = true;
+        FindObjectOfType<GameManager>().isBook = false;
         this.gameObject.SetActive(false);
     }
 }
