@@ -12,6 +12,8 @@ public class ExitGame : MonoBehaviour
     public IEnumerator Exit()
     {
         FindObjectOfType<AudioManager>().Play("Button1");
+        // From the pause menu time stands still, and the wait below counts scaled time.
+        Time.timeScale = 1;
         // Lets the button sound play before quitting.
         yield return new WaitForSeconds(0.18f);
         Application.Quit();

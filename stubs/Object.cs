@@ -47,6 +47,7 @@ namespace UnityEngine
         internal bool activeSelfValue = true;
         internal double? destroyAt;
         internal bool dontDestroyOnLoad;
+        readonly int createdFrame = Engine.frameCount;
 
         public GameObject(string name)
         {
@@ -101,7 +102,10 @@ namespace UnityEngine
             }
             bool wasActive = activeInHierarchy;
             activeSelfValue = value;
-            Engine.Print(name + (value ? " shown" : " hidden"));
+            if (Engine.frameCount > createdFrame)
+            {
+                Engine.Print(name + (value ? " shown" : " hidden"));
+            }
             if (!wasActive && activeInHierarchy)
             {
                 foreach (MonoBehaviour b in transform.Subtree().SelectMany(t => t.gameObject.components).OfType<MonoBehaviour>().ToList())
@@ -125,7 +129,16 @@ namespace UnityEngine
             }
         }
 
+        // As in Unity, an inactive object takes no messages.
         public void SendMessage(string methodName, object value = null)
+        {
+            if (activeInHierarchy)
+            {
+                Deliver(methodName, value);
+            }
+        }
+
+        internal void Deliver(string methodName, object value = null)
         {
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
             {

@@ -129,8 +129,8 @@ namespace UnityEngine
 
         static void Send((Collider2D a, Collider2D b) pair, string message)
         {
-            pair.a.gameObject.SendMessage(message, pair.b);
-            pair.b.gameObject.SendMessage(message, pair.a);
+            pair.a.gameObject.Deliver(message, pair.b);
+            pair.b.gameObject.Deliver(message, pair.a);
         }
 
         internal static void Clear()
