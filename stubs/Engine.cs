@@ -74,12 +74,7 @@ namespace UnityEngine
         /// <summary>Destroys every object and forgets all engine state, for a new run in one process.</summary>
         public static void Reset()
         {
-            foreach (GameObject o in objects)
-            {
-                o.destroyed = true;
-            }
-            objects.Clear();
-            components.Clear();
+            DestroyObjects(objects.ToList());
             coroutines.Clear();
             invokes.Clear();
             Physics2D.Clear();

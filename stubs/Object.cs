@@ -10,7 +10,7 @@ namespace UnityEngine
         public virtual string name { get; set; }
         internal bool destroyed;
 
-        static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
+        static bool Alive(Object o) => !ReferenceEquals(o, null) && !(o is Component c ? c.gameObject.destroyed : o.destroyed);
 
         // As in Unity, a destroyed object compares equal to null.
         public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || (!Alive(a) && !Alive(b));
