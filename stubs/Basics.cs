@@ -95,7 +95,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, A, D, Escape, LeftArrow, RightArrow
+        A, D, Escape, LeftArrow, RightArrow
     }
 
     /// <summary>The host sets keys, the mouse button and the cursor between frames; each frame

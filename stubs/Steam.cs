@@ -9,7 +9,11 @@ namespace Steamworks
     {
         static readonly HashSet<string> set = new HashSet<string>(), stored = new HashSet<string>();
 
-        public static bool SetAchievement(string name) => set.Add(name) || true;
+        public static bool SetAchievement(string name)
+        {
+            set.Add(name);
+            return true;
+        }
 
         public static bool StoreStats()
         {

@@ -12,9 +12,15 @@ public static class Play
 {
     public static StringWriter Log;
 
+    static string home;
+
     public static void Load(string scene = "game")
     {
-        string home = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        if (home != null)
+        {
+            Directory.Delete(home, true);
+        }
+        home = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Directory.CreateDirectory(Path.Combine(home, "Documents"));
         Environment.SetEnvironmentVariable("HOME", home);
         Engine.Reset();
@@ -38,7 +44,7 @@ public static class Play
         Run(0.1f);
     }
 
-    public static string SavePath => Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Documents", "SaveData.xml");
+    public static string SavePath => Path.Combine(home, "Documents", "SaveData.xml");
 
     public static void Run(float seconds)
     {
