@@ -21,31 +21,30 @@ public class mouseover : EventTrigger
         }
 
         // With the fridge or the bathroom cabinet open, a click puts the item back into it.
+        System.Action<Item> store = null;
         if (inventory.openedStorage == "Fridge")
         {
             FridgeInventory fridge = FindObjectOfType<FridgeInventory>();
             fridge.SearchForFree();
-            if (FindObjectOfType<mouseover>().freeslot != -1)
-            {
-                fridge.AddItem(item);
-                inventory.RemoveItem(item, slot);
-            }
+            store = fridge.AddItem;
         }
         else if (inventory.openedStorage == "BathroomTop")
         {
             BathroomInventory bathroom = FindObjectOfType<BathroomInventory>();
             bathroom.SearchForFree();
-            if (FindObjectOfType<mouseover>().freeslot != -1)
-            {
-                bathroom.AddItem(item);
-                inventory.RemoveItem(item, slot);
-            }
+            store = bathroom.AddItem;
         }
-        else
+
+        if (store == null)
         {
             inventory.DeSelectSlots();
             inventory.selectedSlotNum = slot + 1;
             inventory.selectedImages[slot].gameObject.SetActive(true);
+        }
+        else if (FindObjectOfType<mouseover>().freeslot != -1)
+        {
+            store(item);
+            inventory.RemoveItem(item, slot);
         }
     }
 }

@@ -156,10 +156,10 @@ namespace UnityEngine
             return null;
         }
 
-        internal static object Call(MonoBehaviour b, string methodName, params object[] args)
+        internal static object Call(MonoBehaviour b, string methodName)
         {
             MethodInfo m = FindMethod(b.GetType(), methodName);
-            return m == null ? null : Call(b, m, args.Length == 0 ? null : args);
+            return m == null ? null : Call(b, m, null);
         }
 
         // As in Unity, an exception in a message is logged and the frame goes on.
