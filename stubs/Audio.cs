@@ -1,5 +1,6 @@
 // Stand-in for Unity's audio: blank clips of a given length, sources that write one line with
-// their clip's name when they play, and a mixer that keeps its exposed floats.
+// their clip's name when they play, and a mixer that keeps its exposed floats and writes one line
+// when one is set.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -36,6 +37,7 @@ namespace UnityEngine.Audio
         public bool SetFloat(string name, float value)
         {
             floats[name] = value;
+            Engine.Print("mixer sets " + name + " = " + value);
             return true;
         }
 
