@@ -296,11 +296,12 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void LoadXML()
     {
+        XmlTextReader reader = null;
         try
         {
             List<string> arr = new List<string>();
 
-            XmlTextReader reader = new XmlTextReader(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + fileName + ".xml");
+            reader = new XmlTextReader(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + fileName + ".xml");
             // A null resolver keeps external resources from being fetched while parsing.
             reader.XmlResolver = null;
 
@@ -341,6 +342,7 @@ public class GameManager : MonoBehaviour
         }
         catch (Exception)
         {
+            if (reader != null) reader.Close();
             Debug.Log("Ошибка чтения файла!");
         }
     }
