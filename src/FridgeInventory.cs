@@ -3,9 +3,6 @@ using UnityEngine.UI;
 
 public class FridgeInventory : MonoBehaviour
 {
-    /// <summary>
-    /// SearchForFree loops to a literal 4, so it must match this value.
-    /// </summary>
     public const int numItemSlots = 4;
 
     public int selectedSlotNum = 0;
@@ -23,7 +20,7 @@ public class FridgeInventory : MonoBehaviour
     /// </summary>
     public void SearchForFree()
     {
-        for(int i = 0;i < 4;i++)
+        for(int i = 0;i < numItemSlots;i++)
         {
             if(items[i] == null)
             {
