@@ -23,17 +23,16 @@ public class MouseOverBathroomTop : EventTrigger
     {
         // The tooltip is hidden on every click, even on an empty slot.
         GetComponent<BathroomTopTooltip>().DeSetPos();
-        string name = gameObject.name;
         // The fifth character of the name is the slot index, e.g. "Slot3" gives 3; shorter or
         // non-digit names throw.
-        int fridge_number = int.Parse(name.Substring(4, 1));
-        BathroomInventory fridge = GetComponentInParent<BathroomInventory>();
+        int slotNum = int.Parse(gameObject.name.Substring(4, 1));
+        BathroomInventory bathroomInv = GetComponentInParent<BathroomInventory>();
         Inventory inventory = FindObjectOfType<Inventory>();
-        if (fridge.items[fridge_number] != null)
+        if (bathroomInv.items[slotNum] != null)
         {
-            inventory.AddItem(fridge.items[fridge_number]);
+            inventory.AddItem(bathroomInv.items[slotNum]);
             // Clearing the slot makes a second click do nothing.
-            fridge.items[fridge_number] = null;
+            bathroomInv.items[slotNum] = null;
             Image itemImage = gameObject.transform.Find("ItemImage").GetComponent<Image>();
             itemImage.sprite = null;
             itemImage.gameObject.SetActive(false);

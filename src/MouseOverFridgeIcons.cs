@@ -26,21 +26,20 @@ public class MouseOverFridgeIcons : EventTrigger
     {
         GetComponent<FridgeToolTip>().DeSetPos();
 
-        string s = this.gameObject.name;
         // The slot index is the fifth character of the name, so "Slot2" gives 2. Only single-digit
         // slot numbers parse.
-        int enableNum = int.Parse(s.Substring(4, 1));
+        int slotNum = int.Parse(this.gameObject.name.Substring(4, 1));
 
         FridgeInventory fridgeInv = GetComponentInParent<FridgeInventory>();
         Inventory inv = FindObjectOfType<Inventory>();
 
         // An empty slot only hides the tooltip.
-        if(fridgeInv.items[enableNum] != null)
+        if(fridgeInv.items[slotNum] != null)
         {
             // The item moves to the player inventory, then the fridge slot and its image are
             // cleared.
-            inv.AddItem(fridgeInv.items[enableNum], null);
-            fridgeInv.items[enableNum] = null;
+            inv.AddItem(fridgeInv.items[slotNum], null);
+            fridgeInv.items[slotNum] = null;
 
             GameObject itm = gameObject.transform.Find("ItemImage").gameObject;
             Image itmImage = itm.GetComponent<Image>();
