@@ -20,10 +20,10 @@ public class OpenBathroomTopChest : MonoBehaviour
             image.color = new Color(1, 1, 1, 0);
         }
 
-        BathroomTopTooltip bttt = Object.FindObjectOfType<BathroomTopTooltip>();
-        if(bttt != null)
+        BathroomTopTooltip tooltip = Object.FindObjectOfType<BathroomTopTooltip>();
+        if(tooltip != null)
         {
-            bttt.DeSetPos();
+            tooltip.DeSetPos();
         }
 
         chestUI.SetActive(false);

@@ -25,11 +25,11 @@ public class OpenFridge : MonoBehaviour
             selBGImage.color = new Color(1, 1, 1, 0);
         }
 
-        FridgeToolTip tltp = FindObjectOfType<FridgeToolTip>();
+        FridgeToolTip tooltip = FindObjectOfType<FridgeToolTip>();
 
-        if(tltp != null)
+        if(tooltip != null)
         {
-            tltp.DeSetPos();
+            tooltip.DeSetPos();
         }
 
         fridgeUI.SetActive(false);
