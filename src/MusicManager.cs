@@ -90,9 +90,9 @@ public class MusicManager : MonoBehaviour
     {
         // Redraws while the pick equals the previous one, so no track plays twice in a row. The
         // initial -1 accepts any first draw.
-        int AntiDouble = this.musicID;
+        int previousID = this.musicID;
         this.musicID = Random.Range(0, musics.Length);
-        if(AntiDouble == this.musicID)
+        if(previousID == this.musicID)
         {
             RandomMusicID();
         }
